@@ -46,7 +46,7 @@ namespace Plugin
 			try
 			{
 				Log.Warning("Start project:{ProjectName}, version:{ReleaseVersion}, env:{ReleaseType}",
-					"iiko-quademex", "0.2.2", "dev");
+					Consts.ProjectName, Consts.ReleaseVersion, Consts.ReleaseType);
 			}
 			catch (Exception e)
 			{
@@ -67,24 +67,24 @@ namespace Plugin
 			// Replaces the global Serilog logger; events at Warning and above go to Sentry,
 			// Information and above become breadcrumbs.
 			Log.Logger = new Serilog.LoggerConfiguration()
-				.Enrich.WithProperty("ProjectName", "iiko-quademex")
-				.Enrich.WithProperty("SourceName", "plugin")
-				.Enrich.WithProperty("ReleaseVersion", "0.2.2")
-				.Enrich.WithProperty("ReleaseType", "dev")
+				.Enrich.WithProperty("ProjectName", Consts.ProjectName)
+				.Enrich.WithProperty("SourceName", Consts.SourceName)
+				.Enrich.WithProperty("ReleaseVersion", Consts.ReleaseVersion)
+				.Enrich.WithProperty("ReleaseType", Consts.ReleaseType)
 				.WriteTo.Sentry(item =>
 				{
 					item.Dsn = "https://PUBLIC_KEY@sentry.example/0";
 					item.SendDefaultPii = true;
 					item.StackTraceMode = Sentry.StackTraceMode.Enhanced;
 					item.MaxBreadcrumbs = 300;
-					item.Environment = "dev";
-					item.Release = "0.2.2";
+					item.Environment = Consts.ReleaseType;
+					item.Release = Consts.ReleaseVersion;
 					item.MinimumBreadcrumbLevel = Serilog.Events.LogEventLevel.Information;
 					item.MinimumEventLevel = Serilog.Events.LogEventLevel.Warning;
-					item.DefaultTags.Add("ProjectName", "iiko-quademex");
-					item.DefaultTags.Add("SourceName", "plugin");
-					item.DefaultTags.Add("ReleaseVersion", "0.2.2");
-					item.DefaultTags.Add("ReleaseType", "dev");
+					item.DefaultTags.Add("ProjectName", Consts.ProjectName);
+					item.DefaultTags.Add("SourceName", Consts.SourceName);
+					item.DefaultTags.Add("ReleaseVersion", Consts.ReleaseVersion);
+					item.DefaultTags.Add("ReleaseType", Consts.ReleaseType);
 					AddIikoTags(item);
 				}).WriteTo.IikoSink()
 				.CreateLogger();
